@@ -47,10 +47,6 @@ public class AutoCoverPoint : MonoBehaviour
                     autoCoverPoint = candidate;
                     UnityRuntimeServices.Update(enumerator, (object) candidate);
                 }
-                if (autoCoverPoint == null)
-                {
-                    return autoCoverPoint;
-                }
             }
         }
         return autoCoverPoint;

@@ -44,10 +44,6 @@ public class AutoEnemyPoint : MonoBehaviour
                     autoEnemyPoint = candidate;
                     UnityRuntimeServices.Update(enumerator, (object) candidate);
                 }
-                if (autoEnemyPoint == null)
-                {
-                    return autoEnemyPoint;
-                }
             }
         }
         return autoEnemyPoint;
