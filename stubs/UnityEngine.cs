@@ -446,10 +446,10 @@ namespace UnityEngine
         public static bool Linecast(Vector3 start, Vector3 end)
         {
             Vector3 segment = end - start;
+            float length = Vector3.Dot(segment, segment);
             foreach (SphereCollider sphere in Object.FindObjectsOfType(typeof(SphereCollider)))
             {
                 Vector3 centre = sphere.transform.position;
-                float length = Vector3.Dot(segment, segment);
                 float t = length == 0 ? 0 : Mathf.Clamp(Vector3.Dot(centre - start, segment) / length, 0, 1);
                 if (Vector3.Distance(start + segment * t, centre) <= sphere.radius)
                 {

@@ -24,9 +24,9 @@ public class WinScreenTests : SceneTest
         return win;
     }
 
-    private static void RunUntilContinue(WinScreenSurvival win)
+    private static void RunUntil(System.Func<bool> done)
     {
-        for (int i = 0; i < 2000 && !win.Continue; i++)
+        for (int i = 0; i < 2000 && !done(); i++)
         {
             PlayerLoop.RunFrame();
         }
@@ -36,7 +36,7 @@ public class WinScreenTests : SceneTest
     public void CountsTheTotalsUpAndSavesTheKillsUnderTheMapsKey()
     {
         WinScreenSurvival win = LayOut(7, false);
-        RunUntilContinue(win);
+        RunUntil(() => win.Continue);
 
         Assert.True(win.Continue);
         Assert.Equal("57", win.PuppetsDownText01.text);
@@ -50,7 +50,8 @@ public class WinScreenTests : SceneTest
     [InlineData(3, false, null)]
     public void WritesOnlyTheKeyOfTheMapAndMode(int map, bool zombie, string key)
     {
-        RunUntilContinue(LayOut(map, zombie));
+        WinScreenSurvival win = LayOut(map, zombie);
+        RunUntil(() => win.Continue);
 
         foreach (string mapKey in MapKeys)
         {
@@ -62,10 +63,7 @@ public class WinScreenTests : SceneTest
     public void ATouchDuringTheCountJumpsEveryCounterToItsTotal()
     {
         WinScreenSurvival win = LayOut(7, false);
-        for (int i = 0; i < 2000 && win.PuppetsDownText01.text == null; i++)
-        {
-            PlayerLoop.RunFrame();
-        }
+        RunUntil(() => win.PuppetsDownText01.text != null);
         Assert.False(win.Continue);
 
         Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
@@ -89,7 +87,8 @@ public class WinScreenTests : SceneTest
         {
             PlayerPrefs.SetInt("YOUR THE BOSS", stored.Value);
         }
-        RunUntilContinue(LayOut(7, false));
+        WinScreenSurvival win = LayOut(7, false);
+        RunUntil(() => win.Continue);
 
         Assert.Equal(award, PlayerPrefs.GetInt("YOUR THE BOSS"));
         Assert.Equal(report, PlayerPrefs.GetInt("Report YOUR THE BOSS"));
