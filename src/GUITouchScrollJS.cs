@@ -80,7 +80,7 @@ public class GUITouchScrollJS : MonoBehaviour
                 t /= inertiaDuration;
                 float currentVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                 scrollPosition.y += (currentVelocity * Time.deltaTime);
-                float yPos = ScrollObject.transform.localPosition.y + Mathf.Clamp(currentVelocity * Time.deltaTime, ScrollMinY, ScrollMaxY);
+                float yPos = Mathf.Clamp(ScrollObject.transform.localPosition.y + currentVelocity * Time.deltaTime, ScrollMinY, ScrollMaxY);
                 Vector3 lp = ScrollObject.transform.localPosition;
                 lp.y = yPos;
                 ScrollObject.transform.localPosition = lp;

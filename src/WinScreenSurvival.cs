@@ -165,11 +165,11 @@ public class WinScreenSurvival : MonoBehaviour
 
     public virtual IEnumerator LevelComplete()
     {
-        // The step is 100 per second scaled by frame time and rounded. At 60 fps that is
-        // round(1.67) = 2 per pass. Overshoot is clamped to the target.
+        // The step is 100 per second scaled by frame time and rounded, and at least 1. At 60 fps
+        // that is round(1.67) = 2 per pass. Overshoot is clamped to the target.
         while (PuppetsDown01 < PuppetsDown)
         {
-            PuppetsDown01 += Mathf.Round(100 * Time.deltaTime * 1);
+            PuppetsDown01 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime * 1));
             if (!(PuppetsDown01 <= PuppetsDown))
             {
                 PuppetsDown01 = PuppetsDown;
@@ -181,7 +181,7 @@ public class WinScreenSurvival : MonoBehaviour
 
         while (HeadShots02 < HeadShots)
         {
-            HeadShots02 += Mathf.Round(100 * Time.deltaTime * 1);
+            HeadShots02 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime * 1));
             if (!(HeadShots02 <= HeadShots))
             {
                 HeadShots02 = HeadShots;

@@ -43,18 +43,29 @@ public class ScrollPanelTests : SceneTest
         Feed(TouchPhase.Began, 0);
         if (moved)
         {
-            Feed(TouchPhase.Moved, -10);
+            Feed(TouchPhase.Moved, 10);
         }
         float released = Y;
-        Feed(TouchPhase.Ended, -4);
+        // 50 pixels per second, a glide of about 37 pixels that stays within the limits.
+        Feed(TouchPhase.Ended, 1);
         RunFrames(30);
         float gliding = Y;
         RunFrames(150);
         float stopped = Y;
         RunFrames(30);
 
-        Assert.Equal(moved, gliding < released);
-        Assert.Equal(moved, stopped < gliding);
+        Assert.Equal(moved, gliding > released);
+        Assert.Equal(moved, stopped > gliding);
         Assert.Equal(stopped, Y);
+    }
+
+    [Fact]
+    public void AGlideStopsAtTheLimit()
+    {
+        Feed(TouchPhase.Began, 0);
+        Feed(TouchPhase.Moved, 10);
+        Feed(TouchPhase.Ended, 4);
+        RunFrames(120);
+        Assert.Equal(scroll.ScrollMaxY, Y);
     }
 }
