@@ -78,12 +78,7 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public AudioSource audio => GetComponent<AudioSource>();
-
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public AudioSource audio => gameObject.GetComponent<AudioSource>();
     }
 
     /// <summary>No parenting, so the local position is the position.</summary>
@@ -451,11 +446,11 @@ namespace UnityEngine
         public static bool Linecast(Vector3 start, Vector3 end)
         {
             Vector3 segment = end - start;
-            float length = Vector3.Dot(segment, segment);
+            float lengthSquared = Vector3.Dot(segment, segment);
             foreach (SphereCollider sphere in Object.FindObjectsOfType(typeof(SphereCollider)))
             {
                 Vector3 centre = sphere.transform.position;
-                float t = length == 0 ? 0 : Mathf.Clamp(Vector3.Dot(centre - start, segment) / length, 0, 1);
+                float t = lengthSquared == 0 ? 0 : Mathf.Clamp(Vector3.Dot(centre - start, segment) / lengthSquared, 0, 1);
                 if (Vector3.Distance(start + segment * t, centre) <= sphere.radius)
                 {
                     return true;
