@@ -85,7 +85,6 @@ public class WinScreenSurvival : MonoBehaviour
 
     public virtual IEnumerator WeaponCutScene()
     {
-        bool a = true;
         // The shown counters start at zero here and climb to these loaded targets in
         // LevelComplete.
         yield return new WaitForSeconds(0.4f);
@@ -111,7 +110,7 @@ public class WinScreenSurvival : MonoBehaviour
             PlayerPrefs.SetInt("MapSelectionTwo02", kills);
         }
 
-        if (manager.MapSelection == 7 && manager.ZombieMode == a)
+        if (manager.MapSelection == 7 && manager.ZombieMode)
         {
             yield return new WaitForSeconds(0.2f);
             PlayerPrefs.SetInt("MapSelectionTwoZ", kills);
@@ -129,7 +128,7 @@ public class WinScreenSurvival : MonoBehaviour
             PlayerPrefs.SetInt("MapSelectionTwo04", kills);
         }
 
-        if (manager.MapSelection == 9 && manager.ZombieMode == a)
+        if (manager.MapSelection == 9 && manager.ZombieMode)
         {
             yield return new WaitForSeconds(0.2f);
             PlayerPrefs.SetInt("MapSelectionTwoZ", kills);
@@ -169,8 +168,8 @@ public class WinScreenSurvival : MonoBehaviour
         // that is round(1.67) = 2 per pass. Overshoot is clamped to the target.
         while (PuppetsDown01 < PuppetsDown)
         {
-            PuppetsDown01 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime * 1));
-            if (!(PuppetsDown01 <= PuppetsDown))
+            PuppetsDown01 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime));
+            if (PuppetsDown01 > PuppetsDown)
             {
                 PuppetsDown01 = PuppetsDown;
             }
@@ -181,8 +180,8 @@ public class WinScreenSurvival : MonoBehaviour
 
         while (HeadShots02 < HeadShots)
         {
-            HeadShots02 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime * 1));
-            if (!(HeadShots02 <= HeadShots))
+            HeadShots02 += Mathf.Max(1, Mathf.Round(100 * Time.deltaTime));
+            if (HeadShots02 > HeadShots)
             {
                 HeadShots02 = HeadShots;
             }
@@ -195,10 +194,10 @@ public class WinScreenSurvival : MonoBehaviour
         while (Accuracy03 < Accuracy)
         {
             Accuracy03 += 1;
-            if (!(Accuracy03 <= Accuracy))
+            if (Accuracy03 > Accuracy)
             {
                 Accuracy03 = Accuracy;
-                if (!(Accuracy03 <= 100))
+                if (Accuracy03 > 100)
                 {
                     Accuracy03 = 100;
                 }
@@ -230,20 +229,14 @@ public class WinScreenSurvival : MonoBehaviour
 
     public virtual void Update()
     {
-        Camera a = Camera.main;
-        int z;
         // Every new touch starts another SkipCount. Repeats only rewrite the same final values.
         Touch[] touches = Input.touches;
-        for (z = 0; z < touches.Length; z++)
+        for (int z = 0; z < touches.Length; z++)
         {
             Ray ray = Camera.main.ScreenPointToRay(touches[z].position);
             if (touches[z].phase == TouchPhase.Began)
             {
                 StartCoroutine(SkipCount());
-            }
-            else if (touches[z].phase == TouchPhase.Ended)
-            {
-                bool y = false;
             }
         }
     }
