@@ -40,12 +40,12 @@ public class AutoCoverPoint : MonoBehaviour
                 }
                 AutoCoverPoint candidate = (AutoCoverPoint) obj;
                 float distance = Vector3.Distance(candidate.transform.position, pos);
-                UnityRuntimeServices.Update(enumerator, (object) candidate);
-                if (!(distance >= closestDistance))
+                UnityRuntimeServices.Update(enumerator, candidate);
+                if (distance < closestDistance)
                 {
                     closestDistance = distance;
                     autoCoverPoint = candidate;
-                    UnityRuntimeServices.Update(enumerator, (object) candidate);
+                    UnityRuntimeServices.Update(enumerator, candidate);
                 }
             }
         }
@@ -99,13 +99,13 @@ public class AutoCoverPoint : MonoBehaviour
                 {
                     Gizmos.color = Color.red;
                     Gizmos.DrawLine(transform.position, autoCoverPoint.transform.position);
-                    UnityRuntimeServices.Update(enumerator, (object) autoCoverPoint);
+                    UnityRuntimeServices.Update(enumerator, autoCoverPoint);
                 }
                 else
                 {
                     Gizmos.color = Color.green;
                     Gizmos.DrawLine(transform.position, autoCoverPoint.transform.position);
-                    UnityRuntimeServices.Update(enumerator, (object) autoCoverPoint);
+                    UnityRuntimeServices.Update(enumerator, autoCoverPoint);
                 }
             }
         }
@@ -114,7 +114,7 @@ public class AutoCoverPoint : MonoBehaviour
     public virtual void RebuildCoverPointList()
     {
         // FindObjectsOfType returns active objects only, so inactive markers are left out.
-        object[] objs = (AutoCoverPoint[]) UnityEngine.Object.FindObjectsOfType(typeof (AutoCoverPoint));
+        object[] objs = UnityEngine.Object.FindObjectsOfType(typeof (AutoCoverPoint));
         CoverPoints = new Array(objs);
         {
             IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(CoverPoints);
@@ -129,7 +129,7 @@ public class AutoCoverPoint : MonoBehaviour
                 // The list must be complete before this loop runs, because each marker links to
                 // every other entry in it.
                 autoCoverPoint.RecalculateConnectedCoverPoints();
-                UnityRuntimeServices.Update(enumerator, (object) autoCoverPoint);
+                UnityRuntimeServices.Update(enumerator, autoCoverPoint);
             }
         }
     }
@@ -151,7 +151,7 @@ public class AutoCoverPoint : MonoBehaviour
                 if (autoCoverPoint != this)
                 {
                     connected.Add(autoCoverPoint);
-                    UnityRuntimeServices.Update(enumerator, (object) autoCoverPoint);
+                    UnityRuntimeServices.Update(enumerator, autoCoverPoint);
                 }
             }
         }

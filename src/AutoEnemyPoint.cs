@@ -37,12 +37,12 @@ public class AutoEnemyPoint : MonoBehaviour
                 }
                 AutoEnemyPoint candidate = (AutoEnemyPoint) obj;
                 float distance = Vector3.Distance(candidate.transform.position, pos);
-                UnityRuntimeServices.Update(enumerator, (object) candidate);
-                if (!(distance >= closestDistance))
+                UnityRuntimeServices.Update(enumerator, candidate);
+                if (distance < closestDistance)
                 {
                     closestDistance = distance;
                     autoEnemyPoint = candidate;
-                    UnityRuntimeServices.Update(enumerator, (object) candidate);
+                    UnityRuntimeServices.Update(enumerator, candidate);
                 }
             }
         }
@@ -65,7 +65,7 @@ public class AutoEnemyPoint : MonoBehaviour
 
     public virtual void RebuildEnemyPointList()
     {
-        object[] objs = (AutoEnemyPoint[]) UnityEngine.Object.FindObjectsOfType(typeof (AutoEnemyPoint));
+        object[] objs = UnityEngine.Object.FindObjectsOfType(typeof (AutoEnemyPoint));
         EnemyPoints = new Array(objs);
         {
             IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(EnemyPoints);
@@ -80,7 +80,7 @@ public class AutoEnemyPoint : MonoBehaviour
                 // Runs after EnemyPoints has been replaced, so every marker links against the same
                 // fresh list.
                 autoEnemyPoint.RecalculateConnectedEnemyPoints();
-                UnityRuntimeServices.Update(enumerator, (object) autoEnemyPoint);
+                UnityRuntimeServices.Update(enumerator, autoEnemyPoint);
             }
         }
     }
@@ -102,7 +102,7 @@ public class AutoEnemyPoint : MonoBehaviour
                 if (autoEnemyPoint != this)
                 {
                     connected.Add(autoEnemyPoint);
-                    UnityRuntimeServices.Update(enumerator, (object) autoEnemyPoint);
+                    UnityRuntimeServices.Update(enumerator, autoEnemyPoint);
                 }
             }
         }
