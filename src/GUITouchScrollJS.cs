@@ -2,8 +2,8 @@ using System;
 
 using UnityEngine;
 
-[UnityEngine.ExecuteInEditMode]
-[System.Serializable]
+[ExecuteInEditMode]
+[Serializable]
 public class GUITouchScrollJS : MonoBehaviour
 {
     int selected = -1;
@@ -43,12 +43,12 @@ public class GUITouchScrollJS : MonoBehaviour
             else if (touch.phase == TouchPhase.Moved)
             {
                 selected = -1;
-                previousDelta = (touch.deltaPosition.y);
+                previousDelta = touch.deltaPosition.y;
                 // Pulling the stored position back to the limits before adding the delta stops
                 // overscroll from piling up, so reversing direction moves the panel at once.
                 if (scrollPosition.y <= ScrollMinY) scrollPosition.y = ScrollMinY;
                 if (scrollPosition.y >= ScrollMaxY) scrollPosition.y = ScrollMaxY;
-                scrollPosition.y += (touch.deltaPosition.y);
+                scrollPosition.y += touch.deltaPosition.y;
                 float yPos = Mathf.Clamp(scrollPosition.y, ScrollMinY, ScrollMaxY);
                 Vector3 lp = ScrollObject.transform.localPosition;
                 lp.y = yPos;
@@ -71,7 +71,7 @@ public class GUITouchScrollJS : MonoBehaviour
 
             // No touch, or two or more, cancels any row selection.
             selected = -1;
-            if (scrollVelocity != 0) // Lŕm kinetic movement
+            if (scrollVelocity != 0) // Kinetic movement
             {
                 float t = Time.time;
                 t -= timeTouchPhaseEnded;
@@ -79,12 +79,12 @@ public class GUITouchScrollJS : MonoBehaviour
                 // after release with 1.5 s gives half the release speed.
                 t /= inertiaDuration;
                 float currentVelocity = Mathf.Lerp(scrollVelocity, 0, t);
-                scrollPosition.y += (currentVelocity * Time.deltaTime);
+                scrollPosition.y += currentVelocity * Time.deltaTime;
                 float yPos = Mathf.Clamp(ScrollObject.transform.localPosition.y + currentVelocity * Time.deltaTime, ScrollMinY, ScrollMaxY);
                 Vector3 lp = ScrollObject.transform.localPosition;
                 lp.y = yPos;
                 ScrollObject.transform.localPosition = lp;
-                if ((t >= inertiaDuration)) scrollVelocity = 0;
+                if (t >= inertiaDuration) scrollVelocity = 0;
             }
         }
     }
